@@ -79,4 +79,3 @@ public class LoadingScript : MonoBehaviour
             Destroy(gameObject);
 	}
 }
-public enum LoadingState {Enter = 1, Main, Exit};

@@ -134,7 +134,8 @@ public class StoreScrollScript : MonoBehaviour {
 			playButton.GetComponent<ButtonScript>().UpdateText();
           } else {
             price.text = ""; //No price
-             playButton.name = "PLAY";
+             // Named for MainMenuScript.ButtonPress, which the button calls with its name.
+             playButton.name = "Play";
 				locked.SetActive(false);
 			 
 			 			playButton.GetComponent<ButtonScript>().text =  "PLAY";

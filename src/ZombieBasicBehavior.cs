@@ -10,15 +10,15 @@ public class ZombieBasicBehavior : MonoBehaviour
 	public BoxCollider myBoxCollider;
 	public GameObject blood;
 	public int HP = 3;
-	public int HPCD;
+	public float HPCD;
 	public GameObject Zombie;
 	public virtual void  Start (){
 		stateChangerCD = 3;
 		zombieState = 2;
-		// Picks a whole number from 1 to createThis.Length and then subtracts one to get an index.
-		// If Random.value is exactly 0, Ceil gives 0 and the index becomes -1.
+		// Picks a whole number from 1 to createThis.Length and then subtracts one to get an index,
+		// clamped so that a Random.value of exactly 0 still gives index 0.
 		rndNr = Mathf.Ceil(UnityEngine.Random.value*createThis.Length);
-		rndNr = rndNr - 1;
+		rndNr = Mathf.Clamp(rndNr - 1, 0, createThis.Length - 1);
 		Zombie = (GameObject) Instantiate (createThis[(int)rndNr], transform.position, transform.rotation);
 		Zombie.transform.parent = transform;
 	}
@@ -26,10 +26,9 @@ public class ZombieBasicBehavior : MonoBehaviour
 	public GameObject[] createThis;
 	public virtual void  Update (){
 		
-		// The cast truncates, so a countdown of 1 with a frame time below one second stays at 0
-		// after the first subtraction. In practice any positive HPCD drops to 0 within a frame.
+		// The hit cooldown counts down in seconds.
 		if(HPCD>0)
-			HPCD = (int)(HPCD - Time.deltaTime);
+			HPCD = HPCD - Time.deltaTime;
 			
 		stateChangerCD -= Time.deltaTime;		
 		
@@ -169,9 +168,9 @@ public class ZombieBasicBehavior : MonoBehaviour
 				newZombieState = 0;
 				
 			if(zombieState == 10 || zombieState == 11){
-				// Ceil of 0 to 2 plus 9 gives 10 or 11, so attacks alternate at random between
-				// attack1 and attack2. A roll of exactly 0 gives 9.
-				newZombieState = (int) ( Mathf.Ceil(UnityEngine.Random.value *2) + 9);
+				// Ceil of 0 to 2, kept at 1 or more, plus 9 gives 10 or 11, so attacks alternate at
+				// random between attack1 and attack2.
+				newZombieState = (int) ( Mathf.Clamp(Mathf.Ceil(UnityEngine.Random.value *2), 1, 2) + 9);
 				stateChangerCD = 0.5f;
 			}
 				
@@ -268,9 +267,9 @@ public class ZombieBasicBehavior : MonoBehaviour
 			if(HP >1 && HPCD<=0){
 				stateChangerCD = 0.7f;
 				// Gives state 8 or 9, one of the two hit animations.
-				zombieState = (int)(7+ Mathf.Ceil(UnityEngine.Random.value*2) );
-				// Casting 0.7 truncates it to 0, so this sets HPCD to 0.
-				HPCD = (int)reduceStuck;
+				zombieState = (int)(7+ Mathf.Clamp(Mathf.Ceil(UnityEngine.Random.value*2), 1, 2) );
+				// Further hits within 0.7 seconds take no HP.
+				HPCD = reduceStuck;
 				HP--;
 			}
 				
