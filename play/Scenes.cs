@@ -165,7 +165,7 @@ public static class Scenes
 		Button("Sound", gyro.mainPause.transform, 0, -2, "SOUND");
 		Make("Speaker", gyro.mainPause.transform, 1.5f, -2).AddComponent<Renderer>().material = Mat("speaker");
 		Button("Score", gyro.mainPause.transform, 4, -2, "SCORES");
-		Text("BestScore", gyro.mainPause.transform, 0, -3.5f).gameObject.AddComponent<BestScoreScript>();
+		Text("BestScore", pauseMenu.transform, 0, -3.5f).gameObject.AddComponent<BestScoreScript>();
 		gyro.messagePause = Make("MessagePause", pauseMenu.transform);
 		Text("MessageBlock", gyro.messagePause.transform, 0, 1.5f);
 		Button("Yes", gyro.messagePause.transform, -2, -1, "YES");
