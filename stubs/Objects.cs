@@ -25,8 +25,7 @@ namespace UnityEngine
 		public static Object Instantiate(Object original) { return Engine.Instantiate(original); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			Object copy = Engine.Instantiate(original, position, rotation);
-			return copy;
+			return Engine.Instantiate(original, position, rotation);
 		}
 		public static void Destroy(Object o, float t = 0) { Engine.Destroy(o, t); }
 		public static void DontDestroyOnLoad(Object o)
@@ -44,7 +43,6 @@ namespace UnityEngine
 		internal List<Component> components = new List<Component>();
 		public Transform transform { get; private set; }
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -53,7 +51,6 @@ namespace UnityEngine
 			Engine.all.Add(this);
 		}
 
-		public bool activeSelf { get { return active; } }
 		public bool activeInHierarchy
 		{
 			get { return active && !destroyed && !prefab && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
@@ -65,11 +62,9 @@ namespace UnityEngine
 			if (value) Engine.Wake(this);
 		}
 
-		public T AddComponent<T>() where T : Component, new() { return (T)Attach(new T()); }
-		public Component AddComponent(Type type) { return Attach((Component)Activator.CreateInstance(type)); }
-
-		internal Component Attach(Component c)
+		public T AddComponent<T>() where T : Component, new()
 		{
+			T c = new T();
 			c.gameObject = this;
 			components.Add(c);
 			Engine.Wake(this);

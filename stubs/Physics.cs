@@ -61,9 +61,7 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Vector3 point;
-		public float distance;
 		public Collider collider;
-		public Transform transform { get { return collider.transform; } }
 	}
 
 	public struct RaycastHit2D
@@ -109,7 +107,7 @@ namespace UnityEngine
 				}
 				if (t0 > t1) continue;
 				best = t0;
-				hit = new RaycastHit { point = o + d * t0, distance = t0, collider = c };
+				hit = new RaycastHit { point = o + d * t0, collider = c };
 			}
 			return hit.collider != null;
 		}

@@ -67,7 +67,7 @@ public class MenuTests : PlayTest
 		Do("hold 528 240", "release");
 		Assert.Equal("SPAS-12 Shotgun", Text("Title"));
 		Assert.Equal("LOCKED - KILL 1950 MORE ZOMBIES", Text("Price"));
-		Assert.True(Get<StoreScrollScript>("Store").locked.activeSelf);
+		Assert.True(Get<StoreScrollScript>("Store").locked.activeInHierarchy);
 		Do("press LOCKED");
 		Assert.Contains("log: LOCKED", Said);
 		Assert.Equal("Store", Level);

@@ -28,6 +28,16 @@ public class ZombieTests : PlayTest
 	}
 
 	[Fact]
+	public void A_zombie_within_reach_of_the_target_attacks_it()
+	{
+		Open("Main");
+		ZombieCustomBehavior zombie = Get<ZombieCustomBehavior>("Zombie");
+		zombie.transform.position = new Vector3(0, 0, 3);
+		Do("wait 0.05");
+		Assert.Contains(zombie.zombieState, new[] { ZombieCustomBehavior.AIState.attack1, ZombieCustomBehavior.AIState.attack2 });
+	}
+
+	[Fact]
 	public void The_simple_zombie_attacks_at_the_barrier()
 	{
 		Open("Main");
