@@ -100,8 +100,9 @@ public static class Scenes
 	{
 		Camera cam = MakeCamera("Main Camera", null, 0, 0, -10, true);
 		cam.orthographic = true;
-		cam.gameObject.AddComponent<LoadingScript>().state = LoadingState.Main;
-		cam.GetComponent<LoadingScript>().fadeOutTexture = new Texture2D();
+		LoadingScript loading = cam.gameObject.AddComponent<LoadingScript>();
+		loading.state = LoadingState.Main;
+		loading.fadeOutTexture = new Texture2D();
 		Make("Right");
 	}
 
@@ -119,10 +120,12 @@ public static class Scenes
 		gyro.endPoint = aim.transform;
 		gyro.layerMask = shootable;
 
+		// The barriers close a square 9 wide round the target.
 		GameObject target = Make("Target");
+		float[] barrierX = { 0, 0, 4.5f, -4.5f }, barrierZ = { 4.5f, -4.5f, 0, 0 };
 		for (int side = 0; side < 4; side++)
 		{
-			GameObject barrier = Make("barrier", target.transform, side < 2 ? 0 : side == 2 ? 4.5f : -4.5f, 1, side >= 2 ? 0 : side == 0 ? 4.5f : -4.5f);
+			GameObject barrier = Make("barrier", target.transform, barrierX[side], 1, barrierZ[side]);
 			barrier.tag = "barrier";
 			barrier.layer = IgnoreRaycast;
 			BoxCollider box = barrier.AddComponent<BoxCollider>();
@@ -181,8 +184,7 @@ public static class Scenes
 		LoadingScript fader = Make("Fader").AddComponent<LoadingScript>();
 		fader.state = LoadingState.Exit;
 		fader.fadeOutTexture = new Texture2D();
-		GameObject director = Make("Director");
-		director.AddComponent<DirectorScript>().radar = radar;
+		Make("Director").AddComponent<DirectorScript>().radar = radar;
 
 		// Ahead of the player: the first zombie straight ahead, two to the sides, a runner behind.
 		Zombie(0, 20, false).isFirstZombie = true;
