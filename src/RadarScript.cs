@@ -33,7 +33,7 @@ public class RadarScript : MonoBehaviour
             GameObject blip = blips[i] as GameObject;
             if(blip != null)
             {
-                if(icons.Count <= i)
+                while(icons.Count <= i)
                     icons.Add(CreateIcon());
                 GameObject icon = icons[i] as GameObject;
                 

@@ -121,7 +121,7 @@ public class ZombieCustomBehavior : AIPath
 		// hold the zombie still.
 		if (Time.timeScale == 0)
 		{
-			if (lastPosition != Vector3.zero || lastRotationY == 0f)
+			if (lastPosition != Vector3.zero || lastRotationY != 0f)
 			{
 				this.transform.position = lastPosition;
 				Quaternion rotation = this.transform.rotation;

@@ -151,6 +151,7 @@ public class ZombieGunInterface : MonoBehaviour {
 	{
 		anim.Stop();
 		anim.Play("PutAway");
+		isAway = true;
 		// One second lets the PutAway animation play before the gun is deactivated.
 		yield return new WaitForSeconds(1);
 		gameObject.SetActive(false);

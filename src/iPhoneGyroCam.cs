@@ -360,6 +360,8 @@ public class iPhoneGyroCam : MonoBehaviour
 
   	public virtual void UpdateFPS()
     {
+        // A paused frame has no time to count.
+        if(Time.deltaTime == 0) return;
         timeleft -= Time.deltaTime;
         // timeScale over deltaTime gives scaled frames per second; the average is over the frames
         // in the half-second interval.

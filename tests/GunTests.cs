@@ -19,6 +19,11 @@ public class GunTests : PlayTest
 		Assert.Equal(0, PlayerPrefs.GetInt("BONUS"));
 		Do("hold 960 300", "wait 0.5", "release");
 		Assert.InRange(int.Parse(Text("Ammo").Split('/')[0]), 30, 37);
+		zombieguns.zg.PutGunAway();
+		Do("wait 1.1");
+		zombieguns.zg.StartCoroutine(zombieguns.zg.SelectWeapon(2, false));
+		Do("wait 0.1");
+		Assert.True(zombieguns.zg.guns[2].GetComponent<ZombieGunInterface>().go.GetComponent<Animation>().IsPlaying("TakeOut"));
 	}
 
 	[Fact]

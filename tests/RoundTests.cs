@@ -168,6 +168,11 @@ public class RoundTests : PlayTest
 		Do("wait 0.05");
 		Assert.Equal("radarAttack", middle.GetChild(0).GetComponent<Renderer>().material.name);
 		Assert.Equal(270, middle.localEulerAngles.z, 2);
+		RadarScript radar = middle.GetComponent<RadarScript>();
+		radar.blips.Add(null);
+		radar.blips.Add(GameObject.Find("Zombie"));
+		Do("wait 0.05");
+		Assert.DoesNotContain("error", Said);
 	}
 
 	[Fact]
