@@ -37,7 +37,7 @@ public class LoadingScript : MonoBehaviour
 				r = GameObject.Find("Right");
             	// Orthographic half-height times aspect ratio gives the half-width in world units,
             	// placing "Right" at the screen edge. At 1920 by 1080 with size 5, x is about 8.9.
-            	float screenRatio =  (((float)Screen.width) * GetComponent<Camera>().orthographicSize /((float)Screen.height)) ;
+            	float screenRatio = Screen.width * GetComponent<Camera>().orthographicSize / Screen.height;
             	r.transform.localPosition = r.transform.localPosition = new Vector3(screenRatio,r.transform.localPosition.y,r.transform.localPosition.z);
                 StartCoroutine(LoadMain());
             }

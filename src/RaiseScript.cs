@@ -14,7 +14,7 @@ public class RaiseScript : MonoBehaviour
     {
         initialPosition = transform.position;
         
-        ((((transform.gameObject.transform.GetChild(0)) as Transform).GetComponent(typeof(TextMesh))) as TextMesh).font.material.mainTexture.filterMode = FilterMode.Point;
+        (transform.GetChild(0).GetComponent(typeof(TextMesh)) as TextMesh).font.material.mainTexture.filterMode = FilterMode.Point;
         transform.LookAt(Camera.main.transform);
 
     }
@@ -34,6 +34,6 @@ public class RaiseScript : MonoBehaviour
     
     public virtual void SetText(int i)
     {
-		(((transform.gameObject.transform.GetChild(0) as Transform).GetComponent(typeof(TextMesh))) as TextMesh).text = "+" + i.ToString();
+		(transform.GetChild(0).GetComponent(typeof(TextMesh)) as TextMesh).text = "+" + i.ToString();
     }
 }

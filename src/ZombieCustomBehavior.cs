@@ -421,7 +421,7 @@ public class ZombieCustomBehavior : AIPath
 				{
 					// Damage is dealt once per swing, when the clip passes 40% of its length.
 					// didDamage resets only when the clip restarts.
-					if(Zombie.GetComponent<Animation>()["attack1"].time / (Zombie.GetComponent<Animation>()["attack1"].length * 1f) > 0.4f)
+					if(Zombie.GetComponent<Animation>()["attack1"].time / Zombie.GetComponent<Animation>()["attack1"].length > 0.4f)
 					{
 						DirectorScript.ds.DoDamage(zombieType);
 						didDamage = true;
@@ -441,7 +441,7 @@ public class ZombieCustomBehavior : AIPath
 			{
 				if(!didDamage)
 				{
-					if(Zombie.GetComponent<Animation>()["attack2"].time / (Zombie.GetComponent<Animation>()["attack2"].length * 1f) > 0.4f)
+					if(Zombie.GetComponent<Animation>()["attack2"].time / Zombie.GetComponent<Animation>()["attack2"].length > 0.4f)
 					{
 						DirectorScript.ds.DoDamage(zombieType);
 						didDamage = true;

@@ -20,13 +20,13 @@ public class ZombieSounds : MonoBehaviour
 	private void GetNewWalkDelay()
 	{
 		// With integer arguments the upper bound is excluded, so this gives 4 to 11 calls.
-		timeToWalkGrowl = Mathf.RoundToInt(UnityEngine.Random.Range(4, 12));
+		timeToWalkGrowl = UnityEngine.Random.Range(4, 12);
 	}
 	
 	private void GetNewRunDelay()
 	{
 		// This gives 6 to 19 calls.
-		timeToRunGrowl = Mathf.RoundToInt(UnityEngine.Random.Range(6, 20));
+		timeToRunGrowl = UnityEngine.Random.Range(6, 20);
 	}
 	
 	public virtual void  Attack (){

@@ -231,7 +231,7 @@ public class iPhoneGyroCam : MonoBehaviour
 	    else if(action == "GM")
 	    {
 		DirectorScript.ds.invincible = !DirectorScript.ds.invincible;
-		if((GameObject.Find("GM").GetComponent(typeof(ButtonScript)) as ButtonScript).text.ToString().Contains("OFF"))
+		if((GameObject.Find("GM").GetComponent(typeof(ButtonScript)) as ButtonScript).text.Contains("OFF"))
 		    (GameObject.Find("GM").GetComponent(typeof(ButtonScript)) as ButtonScript).text = "GM: ON";
 		else
 		    (GameObject.Find("GM").GetComponent(typeof(ButtonScript)) as ButtonScript).text = "GM: OFF";
@@ -372,7 +372,7 @@ public class iPhoneGyroCam : MonoBehaviour
         if( timeleft <= 0.0 )
         {
             // display two fractional digits (f2 format)
-            fps = "" + (accum/frames).ToString("f2");  
+            fps = (accum/frames).ToString("f2");  
             timeleft = updateInterval;
             accum = 0.0f;
             frames = 0;
