@@ -38,7 +38,7 @@ public class LoadingScript : MonoBehaviour
             	// Orthographic half-height times aspect ratio gives the half-width in world units,
             	// placing "Right" at the screen edge. At 1920 by 1080 with size 5, x is about 8.9.
             	float screenRatio = Screen.width * GetComponent<Camera>().orthographicSize / Screen.height;
-            	r.transform.localPosition = r.transform.localPosition = new Vector3(screenRatio,r.transform.localPosition.y,r.transform.localPosition.z);
+            	r.transform.localPosition = new Vector3(screenRatio,r.transform.localPosition.y,r.transform.localPosition.z);
                 StartCoroutine(LoadMain());
             }
             else{

@@ -145,8 +145,6 @@ public class ZombieCustomBehavior : AIPath
 		lastPosition = this.transform.position;
 		lastRotationY = this.transform.rotation.eulerAngles.y;
 
-		float zed = 0f;
-
 		ableToBleed = true;
 
 		stateChangerCD -= Time.deltaTime;
@@ -213,9 +211,8 @@ public class ZombieCustomBehavior : AIPath
 		// Clamps the height to at most 3 units so the body cannot be launched upwards.
 		if (this.transform.position.y > 3f)
 		{
-			zed = 3f;
 			Vector3 clampedPosition = this.transform.position;
-			clampedPosition.y = zed;
+			clampedPosition.y = 3f;
 			this.transform.position = clampedPosition;
 		}
 
