@@ -37,7 +37,7 @@ public class PlayerPlatformScript : MonoBehaviour
          
           if (dir != Vector2.zero)
           {               
-             adjustmentAngle += (Mathf.Atan2(dir.x,dir.y)/3.1415927f)*180;
+             adjustmentAngle += (Mathf.Atan2(dir.x,dir.y)/Mathf.PI)*180;
              
              // Wraps the accumulated angle back into 0 to 360.
              if(adjustmentAngle > 360f)

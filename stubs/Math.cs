@@ -126,6 +126,7 @@ namespace UnityEngine
 
 	public static class Mathf
 	{
+		public const float PI = 3.14159274f;
 		public const float Rad2Deg = 57.29578f;
 		public static float Abs(float f) { return Math.Abs(f); }
 		public static int Max(int a, int b) { return Math.Max(a, b); }
